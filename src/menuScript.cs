@@ -392,6 +392,7 @@ public class menuScript : MonoBehaviour
         if (DataManager.instance.totalCoins >= DataManager.instance.suitCost[currentSelectedItem - 1])
         {
             DataManager.instance.totalCoins -= DataManager.instance.suitCost[currentSelectedItem - 1];
+            PlayerPrefs.SetInt("TotalCoins", DataManager.instance.totalCoins);
             DataManager.instance.suitStates[currentSelectedItem - 1] = 0;
             suitItemButtons[currentSelectedItem - 1].GetComponent<Image>().sprite = equipSprite;
             txt_suitCost[currentSelectedItem - 1].gameObject.SetActive(false);
@@ -409,6 +410,7 @@ public class menuScript : MonoBehaviour
         if (DataManager.instance.totalCoins >= DataManager.instance.parachuteCost[currentSelectedItem - 1])
         {
             DataManager.instance.totalCoins -= DataManager.instance.parachuteCost[currentSelectedItem - 1];
+            PlayerPrefs.SetInt("TotalCoins", DataManager.instance.totalCoins);
             DataManager.instance.parachuteStates[currentSelectedItem - 1] = 0;
             parachuteItemButtons[currentSelectedItem - 1].GetComponent<Image>().sprite = equipSprite;
             txt_perachuteCost[currentSelectedItem - 1].gameObject.SetActive(false);
@@ -427,6 +429,7 @@ public class menuScript : MonoBehaviour
         if (DataManager.instance.totalCoins >= DataManager.instance.weaponCost[currentSelectedItem - 1])
         {
             DataManager.instance.totalCoins -= DataManager.instance.weaponCost[currentSelectedItem - 1];
+            PlayerPrefs.SetInt("TotalCoins", DataManager.instance.totalCoins);
             DataManager.instance.weaponsStates[currentSelectedItem - 1] = 0;
             weaponItemButtons[currentSelectedItem - 1].GetComponent<Image>().sprite = equipSprite;
             txt_weaponCost[currentSelectedItem - 1].gameObject.SetActive(false);
