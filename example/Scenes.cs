@@ -41,9 +41,9 @@ public static class Scenes
 		data.weaponDamage = new int[10]; data.weaponCost = new int[10]; data.weaponsStates = new int[10];
 		data.parachuteSP = new int[10]; data.parachuteCost = new int[10]; data.parachuteStates = new int[10];
 		data.suitName = Names("Suit"); data.weaponName = Names("Weapon"); data.parachuteName = Names("Parachute");
-		data.baseHP = 50; data.hpToCostFactor = 0.2f;
-		data.baseATK = 2; data.AtkToCostFactor = 5;
-		data.baseSPEED = 2; data.SpeedToCostFactor = 5;
+		data.baseHP = 50; data.hpToCostFactor = 0.05f;
+		data.baseATK = 2; data.AtkToCostFactor = 1;
+		data.baseSPEED = 2; data.SpeedToCostFactor = 1;
 		data.level2Up_coinsNeeded = 5; data.level3Up_coinsNeeded = 10;
 		data.level4Up_coinsNeeded = 15; data.level5Up_coinsNeeded = 20;
 		data.spawningEnemies = 3; data.spawningObstacles = 4; data.spawningCoins = 1.5f;
@@ -52,7 +52,7 @@ public static class Scenes
 
 		GameObject canvas = Make("FadeCanvas");
 		GameObject fade = Make("Fade", canvas.transform);
-		fade.AddComponent<Image>().color = new Color(0, 0, 0);
+		fade.AddComponent<Image>().enabled = false;
 		fade.AddComponent<Fade>().parent = canvas;
 
 		GameObject menu = Make("Menu");

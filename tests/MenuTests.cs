@@ -48,9 +48,9 @@ public class MenuTests : GameTest
 		DataManager data = DataManager.instance;
 		Assert.Equal(new[] { 79, 125, 199 }, data.suitHP.Take(3));
 		Assert.Equal(5000, data.suitHP[9]);
-		Assert.Equal(16, data.suitCost[0]);
+		Assert.Equal(4, data.suitCost[0]);
 		Assert.Equal(7, data.weaponDamage[2]);
-		Assert.Equal(40, data.weaponCost[2]);
+		Assert.Equal(8, data.weaponCost[2]);
 		Assert.Equal(3, data.parachuteSP[0]);
 		Assert.Equal("79", menuScript.instance.txt_hp[0].text);
 	}
@@ -124,7 +124,7 @@ public class MenuTests : GameTest
 		Assert.False(Shown("Suit1"));
 		Assert.True(Shown("SuitLeft"));
 		Assert.Equal("buy", Sprite("Suit2"));
-		Assert.Equal("25", menuScript.instance.txt_suitCost[1].text);
+		Assert.Equal("6", menuScript.instance.txt_suitCost[1].text);
 		Assert.True(menuScript.instance.txt_suitCost[1].gameObject.activeInHierarchy);
 		Send("SuitPager", "prevElement");
 		Assert.True(Shown("Suit1"));
@@ -167,7 +167,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void M7_BuyingSpendsTheCoinsMarksTheItemOwnedAndSaves()
 	{
-		Saved(30);
+		Saved(10);
 		OpenMenu();
 		Send("Menu", "onShopBtnClicked");
 		Send("SuitPager", "nextElement");
@@ -175,7 +175,7 @@ public class MenuTests : GameTest
 		Assert.True(Shown("BuySuitPanel"));
 		Send("Menu", "buySuit");
 		Assert.False(Shown("BuySuitPanel"));
-		Assert.Equal(5, DataManager.instance.totalCoins);
+		Assert.Equal(4, DataManager.instance.totalCoins);
 		Assert.Equal("equip", Sprite("Suit2"));
 		Assert.False(menuScript.instance.txt_suitCost[1].gameObject.activeInHierarchy);
 		Assert.Equal("1,0,-1,-1,-1,-1,-1,-1,-1,-1", PlayerPrefs.GetString("suitState"));
@@ -184,10 +184,10 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TooFewCoinsOpenTheNotEnoughPanelAndAStaleConfirmBuysNothing()
 	{
-		Saved(30);
+		Saved(10);
 		OpenMenu();
 		Send("Menu", "onShopBtnClicked");
-		Send("Menu", "WeaponItemBtnClicked", 3);
+		Send("Menu", "WeaponItemBtnClicked", 4);
 		Assert.True(Shown("NotEnoughCoinsPanel"));
 		Assert.False(Shown("BuyWeaponPanel"));
 		Send("Menu", "onYesNotEnoughCoins");
@@ -197,23 +197,23 @@ public class MenuTests : GameTest
 		Assert.Equal("1500", TextOf("ChestAmount"));
 		Send("Menu", "onCloseBuyCoins");
 		Assert.False(Shown("BuyCoinsPanel"));
-		Send("Menu", "WeaponItemBtnClicked", 3);
+		Send("Menu", "WeaponItemBtnClicked", 4);
 		Send("Menu", "onNoNotEnoughCoins");
 		Assert.False(Shown("NotEnoughCoinsPanel"));
 		Send("Menu", "ParachuteItemBtnClicked", 2);
 		Assert.True(Shown("BuyParachutePanel"));
 		Send("Menu", "closePnlBuy");
 		Assert.False(Shown("BuyParachutePanel"));
-		DataManager.instance.totalCoins = 10;
+		DataManager.instance.totalCoins = 4;
 		Send("Menu", "buyParachute");
 		Assert.Equal(-1, DataManager.instance.parachuteStates[1]);
-		Assert.Equal(10, DataManager.instance.totalCoins);
+		Assert.Equal(4, DataManager.instance.totalCoins);
 	}
 
 	[Fact]
 	public void ASpentTotalStaysSpentAfterARestartAndAfterARun()
 	{
-		Saved(30);
+		Saved(10);
 		OpenMenu();
 		Send("Menu", "WeaponItemBtnClicked", 2);
 		Send("Menu", "buyWeapon");
