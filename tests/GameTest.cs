@@ -61,6 +61,11 @@ public abstract class GameTest : IDisposable
 	{
 		Send("Menu", "newGameBtnClicked");
 		Engine.Run(1.1f);
+		WaitForTheFall(spawning);
+	}
+
+	protected static void WaitForTheFall(bool spawning = false)
+	{
 		while (!swipeDetection.instance.startSwipe) Engine.Step();
 		gameManager.instance.startSpawn = spawning;
 	}

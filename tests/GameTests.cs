@@ -94,8 +94,7 @@ public class GameTests : GameTest
 		Program.Swipe(-1);
 		Engine.Run(1);
 		Assert.Equal(0, PlayerAt.x);
-		while (!swipeDetection.instance.startSwipe) Engine.Step();
-		gameManager.instance.startSpawn = false;
+		WaitForTheFall();
 		Program.Swipe(-1);
 		Assert.True(Shown("RightSwipe1"));
 		Assert.False(Shown("Suit1"));
