@@ -26,6 +26,12 @@ public class Fade : MonoBehaviour {
 		{
 			
 			instance = this;}
+		else
+		{
+			// A later load of the scene brings its own overlay; the first one stays.
+			Destroy(parent);
+			return;
+		}
 		// Keeps the parent, so the whole overlay hierarchy persists across loads.
 		DontDestroyOnLoad(parent);
 
@@ -39,7 +45,7 @@ public class Fade : MonoBehaviour {
 	public void fadeInFunction ()
 	{
 		gameObject.GetComponent<Image>().enabled = true;
-		gameObject.GetComponent<Image>().color = new Color (0f, 0f, 0f, 1f);
+		gameObject.GetComponent<Image>().color = new Color (0f, 0f, 0f, 0f);
 		StartCoroutine(fadeIn());
 
 	}

@@ -94,7 +94,7 @@ public class gameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The enemy pool widens as coins pass each threshold. Later blocks overwrite clone, so the
+	/// The enemy pool widens as coins reach each threshold. Later blocks overwrite clone, so the
 	/// highest threshold passed wins, which assumes ascending thresholds. Random.Range(0, n)
 	/// excludes n.
 	/// </summary>
@@ -114,7 +114,7 @@ public class gameManager : MonoBehaviour {
 					clone = enemies[0];
 			}
 
-			if (mainUIScript.instance.Coins > DataManager.instance.level2Up_coinsNeeded){
+			if (mainUIScript.instance.Coins >= DataManager.instance.level2Up_coinsNeeded){
 					enemies[1].transform.position = spawnPosition;
 					clone = enemies[Random.Range(0,2)];
 
@@ -128,7 +128,7 @@ public class gameManager : MonoBehaviour {
 					}
 			}
 
-			if (mainUIScript.instance.Coins > DataManager.instance.level3Up_coinsNeeded){
+			if (mainUIScript.instance.Coins >= DataManager.instance.level3Up_coinsNeeded){
 					enemies[2].transform.position = spawnPosition;
 					clone = enemies[Random.Range(0,3)];
 
@@ -140,7 +140,7 @@ public class gameManager : MonoBehaviour {
 					}
 			}
 
-			if (mainUIScript.instance.Coins > DataManager.instance.level4Up_coinsNeeded){
+			if (mainUIScript.instance.Coins >= DataManager.instance.level4Up_coinsNeeded){
 					enemies[3].transform.position = spawnPosition;
 					clone = enemies[Random.Range(0,4)];
 
@@ -153,7 +153,7 @@ public class gameManager : MonoBehaviour {
 					}
 			}
 
-			if (mainUIScript.instance.Coins > DataManager.instance.level5Up_coinsNeeded){
+			if (mainUIScript.instance.Coins >= DataManager.instance.level5Up_coinsNeeded){
 					enemies[4].transform.position = spawnPosition;
 					clone = enemies[Random.Range(0,5)];
 

@@ -86,8 +86,10 @@ public class playerPositionaColl : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D col) {
 
         print("collision");
+        // After a fatal hit the collider stays on until the player is gone; no hazard ends the run again.
+        bool dead = IsInvoking("gameOver") || mainScript.health == 0;
 
-        if (col.collider.tag == "harmful") {
+        if (!dead && col.collider.tag == "harmful") {
 
             // With the parachute open a hit costs health. With it closed, any hit kills, whatever
             // the health.
@@ -124,7 +126,7 @@ public class playerPositionaColl : MonoBehaviour {
 
         
 
-        if (col.collider.tag == "fireball") {
+        if (!dead && col.collider.tag == "fireball") {
             if (swipeDetection.instance.parachuteOpen) {
 
                 if (mainScript.health > col.collider.GetComponent<fireBallDragon>().damageToPlayer) {
@@ -154,7 +156,7 @@ public class playerPositionaColl : MonoBehaviour {
         
 
 
-        if (col.collider.tag == "bullet_E") {
+        if (!dead && col.collider.tag == "bullet_E") {
             if (swipeDetection.instance.parachuteOpen) {
 
                 if (mainScript.health > col.collider.GetComponent<Bullet>().damageToPlayer) {

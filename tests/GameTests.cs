@@ -83,6 +83,13 @@ public class GameTests : GameTest
 		mainUIScript.instance.Coins = 5;
 		Engine.Step();
 		Assert.True(Shown("LevelUpSound"));
+		Send("GameManager", "generateEnemy");
+		mainUIScript.instance.Coins = 6;
+		Engine.Run(2.1f);
+		Assert.False(Shown("LevelUpSound"));
+		mainUIScript.instance.Coins = 10;
+		Send("GameManager", "generateEnemy");
+		Assert.True(Shown("LevelUpSound"));
 	}
 
 	[Fact]
@@ -230,6 +237,7 @@ public class GameTests : GameTest
 		Engine.Run(3);
 		mainUIScript.instance.Coins = 15;
 		Hazard("bat", "harmful");
+		Hazard("fireball", "fireball");
 		Engine.Run(1.05f);
 		Assert.False(Shown("ShootButton"));
 		Assert.True(Shown("Puff"));
@@ -238,6 +246,7 @@ public class GameTests : GameTest
 		Assert.False(gameManager.instance.startSpawn);
 		Assert.False(swipeDetection.instance.startSwipe);
 		Assert.Equal(135, PlayerPrefs.GetInt("TotalCoins"));
+		Hazard("bat", "harmful");
 		Assert.False(Shown("GameOverPanel"));
 		Engine.Run(1.7f);
 		Assert.False(Shown("Player"));
