@@ -95,7 +95,7 @@ public class gameManager : MonoBehaviour {
 
 	/// <summary>
 	/// The enemy pool widens as coins reach each threshold. Later blocks overwrite clone, so the
-	/// highest threshold passed wins, which assumes ascending thresholds. Random.Range(0, n)
+	/// highest threshold reached wins, which assumes ascending thresholds. Random.Range(0, n)
 	/// excludes n.
 	/// </summary>
 	void generateEnemy () {
