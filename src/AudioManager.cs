@@ -9,10 +9,6 @@ public class AudioManager : MonoBehaviour
     /// </summary>
     public static AudioManager instance;
 
-    public AudioManager()
-    {
-    }
-
     void Start()
     {
         instance = this;

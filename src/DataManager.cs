@@ -265,13 +265,11 @@ public class DataManager : MonoBehaviour {
     /// </summary>
     public float getVolumeMusic()
     {
-        var volume = PlayerPrefs.GetFloat("Music");
-        return volume;
+        return PlayerPrefs.GetFloat("Music");
     }
     public float getVolumeSound()
     {
-        var volume = PlayerPrefs.GetFloat("Sound");
-        return volume;
+        return PlayerPrefs.GetFloat("Sound");
     }
 
 }

@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class iTweenEventSample : MonoBehaviour {
 
-	public iTweenEventSample () {
-	}
-	
 	public void OnStartEvent () {
 		Debug.Log("Tween Started!");
 	}

@@ -79,9 +79,9 @@ public class menuScript : MonoBehaviour
             txt_damage[i].text = DataManager.instance.weaponDamage[i].ToString();
             txt_sp[i].text = DataManager.instance.parachuteSP[i].ToString();
 
-            txt_suitName[i].text=DataManager.instance.suitName[i].ToString();
-            txt_perachuteName[i].text=DataManager.instance.parachuteName[i].ToString();
-            txt_weaponName[i].text=DataManager.instance.weaponName[i].ToString();
+            txt_suitName[i].text=DataManager.instance.suitName[i];
+            txt_perachuteName[i].text=DataManager.instance.parachuteName[i];
+            txt_weaponName[i].text=DataManager.instance.weaponName[i];
 
             txt_suitCost[i].text = DataManager.instance.suitCost[i].ToString();
             txt_perachuteCost[i].text = DataManager.instance.parachuteCost[i].ToString();

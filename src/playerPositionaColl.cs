@@ -57,7 +57,7 @@ public class playerPositionaColl : MonoBehaviour {
         // step with weaponsStates, so the arrays must stay in the same order.
         for (int i=0; i<DataManager.instance.weaponsStates.Length; i++) {
             if (DataManager.instance.weaponsStates[i] == 1) {
-                GameObject bulletPrefabInstance = Instantiate(bulletPrefab[i]) as GameObject;
+                GameObject bulletPrefabInstance = Instantiate(bulletPrefab[i]);
                 // Spawns the bullet half a unit below the player.
                 bulletPrefabInstance.transform.position = transform.position - new Vector3(0f, 0.5f);
                 print("weaponsStates"+DataManager.instance.weaponsStates[i]);
