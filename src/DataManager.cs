@@ -210,38 +210,38 @@ public class DataManager : MonoBehaviour {
 	/// </summary>
 	public void saveData(string key){
 
-		string texttt=string.Empty;
+		string statesText=string.Empty;
 
 		if (key == "suit")
 		{
 			for (int i = 0; i < instance.suitStates.Length; i++){
-				texttt += instance.suitStates[i];
+				statesText += instance.suitStates[i];
 				if (i < instance.suitStates.Length -1){
-					texttt += ",";
+					statesText += ",";
 				}
 			}
-			setPlayerPref("suitState",texttt);
+			setPlayerPref("suitState",statesText);
 		}
 
 		else if(key == "parachute")
 		{
 			for (int i = 0; i < instance.parachuteStates.Length; i++){
-				texttt += instance.parachuteStates[i];
+				statesText += instance.parachuteStates[i];
 				if (i < instance.parachuteStates.Length -1){
-					texttt += ",";
+					statesText += ",";
 				}
 			}
-			setPlayerPref("parachuteState",texttt);
+			setPlayerPref("parachuteState",statesText);
 		}
 		else if(key == "weapon")
 		{
 			for (int i = 0; i < instance.weaponsStates.Length; i++){
-				texttt += instance.weaponsStates[i];
+				statesText += instance.weaponsStates[i];
 				if (i < instance.weaponsStates.Length -1){
-					texttt += ",";
+					statesText += ",";
 				}
 			}
-			setPlayerPref("weaponState",texttt);
+			setPlayerPref("weaponState",statesText);
 		}
 		
         

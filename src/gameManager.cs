@@ -209,18 +209,18 @@ public class gameManager : MonoBehaviour {
 		if (startSpawn)	{
 
 			// The integer range excludes Length, and addOns must not be empty.
-			int distanceBeetweenCoins = Random.Range(0,addOns.Length);
+			int addOnIndex = Random.Range(0,addOns.Length);
 
-			if (distanceBeetweenCoins == addOns.Length){
-					distanceBeetweenCoins = addOns.Length-1;
+			if (addOnIndex == addOns.Length){
+					addOnIndex = addOns.Length-1;
 			}
 
 			// Coins use a narrower band than enemies, ±2.5 against ±3.5.
 			Vector3 spawnPosition = new Vector3(Random.Range(-2.5f,2.5f), -5, 0);
 			transform.position = spawnPosition;
 			
-			addOns[distanceBeetweenCoins].transform.position = spawnPosition;
-			Instantiate(addOns[distanceBeetweenCoins]);
+			addOns[addOnIndex].transform.position = spawnPosition;
+			Instantiate(addOns[addOnIndex]);
 
 		}
 	}

@@ -28,7 +28,7 @@ public class playerPositionaColl : MonoBehaviour {
 	}
 
 
-    int index;
+    int blinkTicks;
 
     // Update is called once per frame
     void Update () {
@@ -271,11 +271,11 @@ public class playerPositionaColl : MonoBehaviour {
             guns.SetActive(false);
         }
 
-         // index counts ticks for both blink coroutines. After 8 ticks at 0.15 seconds (about 1.2
+         // Shared by both blink coroutines. After 8 ticks at 0.15 seconds (about 1.2
          // seconds) the player is deactivated.
-         index += 1;
-        if (index == 8) {
-            index = 0;
+         blinkTicks += 1;
+        if (blinkTicks == 8) {
+            blinkTicks = 0;
             
             gameObject.SetActive(false);
             }
@@ -300,10 +300,10 @@ public class playerPositionaColl : MonoBehaviour {
             jumpAnim.SetActive(true);
         }
 
-        index += 1;
-        if (index == 8) {
+        blinkTicks += 1;
+        if (blinkTicks == 8) {
             gameObject.SetActive(false);
-            index = 0;
+            blinkTicks = 0;
         }
         else {
             StartCoroutine(blinkToDeathFalling());
